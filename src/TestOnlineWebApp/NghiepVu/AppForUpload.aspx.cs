@@ -66,7 +66,7 @@ namespace TestOnlineWebApp.NghiepVu
                 {
                     int appID = int.Parse(lblAppID.Text);                    
                     string fileName = Path.GetFileName(FileUploadMain.FileName);
-                    string path = System.Web.HttpContext.Current.Server.MapPath("~\\AppDownload\\" + fileName);
+                    string path = System.Web.HttpContext.Current.Server.MapPath("~/AppDownload/" + fileName);
                     Thread.Sleep(5000);
                     FileUploadMain.SaveAs(path);
                     if(System.IO.File.Exists(path))
@@ -155,7 +155,7 @@ namespace TestOnlineWebApp.NghiepVu
                 if (kq == "OK")
                 {
                     string appFileName = _BUSCommon.fuGetGridViewRowItemLabel(rowIndex, sdr, "lblGrvAppFileName");
-                    string path = System.Web.HttpContext.Current.Server.MapPath("~\\AppDownload\\" + Path.GetFileName(appFileName ?? ""));
+                    string path = System.Web.HttpContext.Current.Server.MapPath("~/AppDownload/" + Path.GetFileName(appFileName ?? ""));
                     if (System.IO.File.Exists(path))
                     {
                         System.IO.File.Delete(path);
