@@ -33,7 +33,7 @@ if [ "${RELOAD_DB:-0}" = 1 ] || ! $SQL -e "USE TestOnline" 2>/dev/null; then
     CREATE USER IF NOT EXISTS 'testonline'@'127.0.0.1' IDENTIFIED BY 'TestOnline@123';
     CREATE USER IF NOT EXISTS 'testonline'@'localhost' IDENTIFIED BY 'TestOnline@123';
     GRANT ALL ON TestOnline.* TO 'testonline'@'127.0.0.1'; GRANT ALL ON TestOnline.* TO 'testonline'@'localhost';"
-  for f in src/Database/*.sql; do [ -e "$f" ] && $SQL TestOnline < "$f"; done
+  for f in src/Database/*.sql; do [ -e "$f" ] && $SQL TestOnline < "$f" >>"$LOG-db-load.log"; done
 fi
 
 stop standin
