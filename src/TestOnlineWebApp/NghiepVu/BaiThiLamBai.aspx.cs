@@ -195,6 +195,10 @@ namespace TestOnlineWebApp.NghiepVu
             _BUSCommon.fuPopulatePager(rptPager, EVTAFEN.AppSession.SoLuongCauHoi, pageIndex, 3);
             _BUSBaiThiLamBai.fuGrvLoadCauHoi(grvCauHoi, EVTAFEN.AppSession.MaDanhSachThi, pageIndex);
             divTraLoi.Visible = false;
+            // The options of the question last opened (already saved) are cleared, so Submit does
+            // not store them on the row at idxCH of the new page.
+            grvTraLoi.DataSource = null;
+            grvTraLoi.DataBind();
         }
 
         protected void grvCauHoi_RowCommand(object sender, GridViewCommandEventArgs e)
