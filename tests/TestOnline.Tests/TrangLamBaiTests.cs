@@ -106,6 +106,11 @@ namespace TestOnline.Tests
             b.Submit(P + "btnLamBai", new Dictionary<string, string> { [P + "ddlChucDanhDuThi"] = "CD02", [P + "ddlPhongThi"] = "P02" });
             Assert.EndsWith("/NghiepVu/BaiThiLamBai.aspx", b.Url);
             Assert.Equal("Kỳ thi B Phòng thi: Phòng thi số 2 Chức danh: Kỹ thuật viên sửa chữa", Nhan(b, "lblTenKyThi", "lblPhongThi", "lblChucDanh"));
+            // Kỳ thi thứ hai trong cùng phiên lấy thời gian làm bài của chính nó.
+            b.Get("/NghiepVu/BaiThiDangNhap.aspx");
+            b.Submit(P + "grvDanhSachKyThi$ctl02$btnGrvChon");
+            b.Submit(P + "btnLamBai");
+            Assert.Equal("Kỳ thi A 30:00", Nhan(b, "lblTenKyThi", "lblThoiGianLamBaiQuyDinh"));
             b.Get("/NghiepVu/BaiThiDangNhap.aspx");
             b.Submit(P + "btnKetThuc");
             Assert.EndsWith("/NghiepVu/BaiThiMain.aspx", b.Url);

@@ -73,8 +73,10 @@ namespace TestOnlineWebApp.NghiepVu
             if (!IsPostBack)
             {
                 // A fresh visit clears the submitted flag, so the answering page opened from here
-                // shows the Submit button rather than the result button.
+                // shows the Submit button rather than the result button, and the time limit, so it
+                // copies the chosen test's start time and limit again.
                 EVTAFEN.AppSession.DaNopBai = false;
+                EVTAFEN.AppSession.ThoiGianLamBaiQuyDinh = 0;
                 fuDataBindThongTinDuThi();
             }
         }
