@@ -32,14 +32,17 @@ namespace TestOnline.Tests
                 DELETE FROM TbHeThong_AppDownLoad WHERE AppID = @app");
         }
 
-        private object Sql(string sql, params object[] values)
+        private object Sql(string sql, params object[] values) => Sql(sql, _id, _appId, values);
+
+        /// <summary>Chạy lệnh trên MariaDB với @id, @app và @p0, @p1 ... là tham số; trả về ô đầu tiên.</summary>
+        internal static object Sql(string sql, string id, int app, object[] values)
         {
             using (var conn = new MySqlConnection(ConfigurationManager.ConnectionStrings["MariaDB"].ConnectionString))
             using (var cmd = new MySqlCommand(sql, conn))
             {
                 conn.Open();
-                cmd.Parameters.AddWithValue("@id", _id);
-                cmd.Parameters.AddWithValue("@app", _appId);
+                cmd.Parameters.AddWithValue("@id", id);
+                cmd.Parameters.AddWithValue("@app", app);
                 for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
                 return cmd.ExecuteScalar();
             }

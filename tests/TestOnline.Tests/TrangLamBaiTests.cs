@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Linq;
 using System.Text.RegularExpressions;
-using MySqlConnector;
 using Xunit;
 
 namespace TestOnline.Tests
@@ -35,17 +33,7 @@ namespace TestOnline.Tests
                 DELETE FROM TbDanhMuc_NhanVien WHERE MaNhanVien = @id");
         }
 
-        object Sql(string sql, params object[] values)
-        {
-            using (var conn = new MySqlConnection(ConfigurationManager.ConnectionStrings["MariaDB"].ConnectionString))
-            using (var cmd = new MySqlCommand(sql, conn))
-            {
-                conn.Open();
-                cmd.Parameters.AddWithValue("@id", _id);
-                for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                return cmd.ExecuteScalar();
-            }
-        }
+        object Sql(string sql, params object[] values) => CoSoDuLieuTests.Sql(sql, _id, 0, values);
 
         /// <summary>Phương án đúng của câu thứ stt của bài A.</summary>
         string Dung(int stt) => Sql(@"SELECT GROUP_CONCAT(a.PhuongAn ORDER BY a.PhuongAn SEPARATOR '') FROM TbKyThi_KetQua r
