@@ -498,9 +498,9 @@ namespace NBUS
                     }
                 }
             }
-            catch (Exception ex)
+            catch
             {
-                ex.Message.ToString();
+                throw;
             }           
         }
         /// <summary>

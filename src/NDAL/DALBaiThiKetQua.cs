@@ -9,7 +9,7 @@ namespace NDAL
         clsDataAccess _clsDataAccess = new clsDataAccess();
 
         /// <summary>
-        /// Nam is passed as a string; every failure looks the same as an empty result.
+        /// Nam is passed as a string; a failed call throws.
         /// </summary>
         public DataSet dtKyThiDaHoanThanh(string MaDuThi, string Nam)
         {

@@ -8,8 +8,8 @@ namespace NDAL
     {
         clsDataAccess _clsDataAccess = new clsDataAccess();
         /// <summary>
-        /// These two lookups return an empty DataSet on any error, so check the table count before
-        /// reading Tables[0].
+        /// These two lookups return an empty DataSet when the server cannot be reached, so check
+        /// the table count before reading Tables[0]; a failed call throws.
         /// </summary>
         public DataSet dsDangNhapThi(string MaDuThi)
         {

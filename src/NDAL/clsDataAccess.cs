@@ -40,8 +40,7 @@ namespace NDAL
 
         #region GetDataTable
         /// <summary>
-        /// Any failure, including a failed open, yields an empty DataTable, so callers cannot tell
-        /// an error from a query with no rows.
+        /// A failed open yields an empty DataTable; a failed command throws to the caller.
         /// </summary>
         public DataTable GetDataTable(string strSQL, CommandType cmdType)
         {
@@ -65,6 +64,7 @@ namespace NDAL
             }
             catch
             {
+                throw;
             }
             finally
             {
@@ -80,7 +80,7 @@ namespace NDAL
         }
         /// <summary>
         /// strPara and objValues are matched by index and must have the same length; a shorter
-        /// objValues throws inside the try and returns an empty table.
+        /// objValues throws.
         /// </summary>
         public DataTable GetDataTable(string strSQL, string[] strPara, object[] objValues, CommandType cmdType)
         {
@@ -99,10 +99,9 @@ namespace NDAL
                     dcmd.Connection = Conn;
                     for (int i = 0; i <= strPara.Length - 1; i++)
                     {
-                        // Unlike the other overloads, every value is converted to a string first,
-                        // so ints and bools reach SQL Server as nvarchar and rely on the procedure
-                        // to convert them; a null value becomes an empty string.
-                        strParameter = new SqlParameter(strPara[i], Convert.ToString(objValues[i]));
+                        // Values go in as objects, so the parameter type is inferred from the .NET
+                        // type; a null value is sent as DBNull.
+                        strParameter = new SqlParameter(strPara[i], objValues[i] ?? DBNull.Value);
                         dcmd.Parameters.Add(strParameter);
                     }
                     adpt = new SqlDataAdapter(dcmd);
@@ -111,6 +110,7 @@ namespace NDAL
             }
             catch
             {
+                throw;
             }
             finally
             {
@@ -148,6 +148,7 @@ namespace NDAL
             }
             catch
             {
+                throw;
             }
             finally
             {
@@ -243,8 +244,8 @@ namespace NDAL
                     for (int i = 0; i <= strPara.Length - 1; i++)
                     {
                         // Values go in as objects, so the parameter type is inferred from the .NET
-                        // type; a null value is sent with no value rather than as DBNull.
-                        strParameter = new SqlParameter(strPara[i], objValues[i]);
+                        // type; a null value is sent as DBNull.
+                        strParameter = new SqlParameter(strPara[i], objValues[i] ?? DBNull.Value);
                         dcmd.Parameters.Add(strParameter);
                     }
                     adpt = new SqlDataAdapter(dcmd);
@@ -253,6 +254,7 @@ namespace NDAL
             }
             catch
             {
+                throw;
             }
             finally
             {
@@ -285,7 +287,7 @@ namespace NDAL
                     dcmd.Connection = Conn;
                     for (int i = 0; i <= strPara.Length - 1; i++)
                     {
-                        strParameter = new SqlParameter(strPara[i], objValues[i]);
+                        strParameter = new SqlParameter(strPara[i], objValues[i] ?? DBNull.Value);
                         dcmd.Parameters.Add(strParameter);
                     }
                     adpt = new SqlDataAdapter(dcmd);
@@ -359,7 +361,7 @@ namespace NDAL
                     dcmd.Connection = Conn;
                     for (int i = 0; i <= strPara.Length - 1; i++)
                     {
-                        strParameter = new SqlParameter(strPara[i], objValues[i]);
+                        strParameter = new SqlParameter(strPara[i], objValues[i] ?? DBNull.Value);
                         dcmd.Parameters.Add(strParameter);
                     }
                     rVal2 = dcmd.ExecuteScalar();
@@ -431,7 +433,7 @@ namespace NDAL
                     dcmd.Connection = Conn;
                     for (int i = 0; i <= strPara.Length - 1; i++)
                     {
-                        SqlParameter strParameter = new SqlParameter(strPara[i], objValues[i]);
+                        SqlParameter strParameter = new SqlParameter(strPara[i], objValues[i] ?? DBNull.Value);
                         dcmd.Parameters.Add(strParameter);
                     }
                     dcmd.ExecuteNonQuery();
@@ -455,8 +457,8 @@ namespace NDAL
         #region FormatDataTable
         /// <summary>
         /// Copies dtSource into dtResult by position, so colSource[j] maps to colResult[j]. If the
-        /// lengths differ or the source is empty, nothing happens; any error is swallowed, and rows
-        /// added before it remain.
+        /// lengths differ or the source is empty, nothing happens; an error is passed on to the
+        /// caller, and rows added before it remain.
         /// </summary>
         public void FillDataTable(DataTable dtSource, DataTable dtResult, string[] colSource, string[] colResult)
         {
@@ -481,8 +483,8 @@ namespace NDAL
                     }
                 }
             }
-            catch (Exception ex)
-            { string strTemp = ex.Message.ToString(); }
+            catch
+            { throw; }
         }
         /// <summary>
         /// rowFilter uses DataView expression syntax, for example "Nam = '2020'", and the result is

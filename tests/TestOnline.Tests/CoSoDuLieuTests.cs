@@ -125,6 +125,18 @@ namespace TestOnline.Tests
         }
 
         [Fact]
+        public void LenhLoi_BaoLoiChoNoiGoi()
+        {
+            var dal = new clsDataAccess();
+            string[] ten = { "@MaDuThi" };
+            object[] giaTri = { _id };
+            Assert.ThrowsAny<Exception>(() => dal.GetDataTable("SELECT * FROM TbKhongCo", CommandType.Text));
+            Assert.ThrowsAny<Exception>(() => dal.GetDataTable("prcKhongCo", ten, giaTri, CommandType.StoredProcedure));
+            Assert.ThrowsAny<Exception>(() => dal.GetDataSet("SELECT * FROM TbKhongCo", CommandType.Text));
+            Assert.ThrowsAny<Exception>(() => dal.GetDataSet("prcKhongCo", ten, giaTri, CommandType.StoredProcedure));
+        }
+
+        [Fact]
         public void ThemUngDung_MaDaCoBiTuChoi()
         {
             var bus = new BUSDownload();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -72,26 +73,31 @@ namespace TestOnline.Tests
         [Fact]
         public void QuanLyUngDung()
         {
-            const string ma = "9901", tenFile = "KiemTra9901.txt";
+            const string ma = "40001", tenFile = "KiemTra40001.txt";
             string file = Path.Combine(AppDownload, tenFile);
             var b = DangNhap("QL", "admin", "Admin@123");
             b.Get("/NghiepVu/AppForUpload.aspx");
             try
             {
                 b.Submit(P + "btnThem");
+                Assert.Contains("Mã ứng dụng phải là số nguyên!", b.Submit(P + "btnInsert", new Dictionary<string, string> { [P + "txbAppID"] = "abc" }));
                 string html = b.Submit(P + "btnInsert", new Dictionary<string, string> { [P + "txbAppID"] = ma, [P + "txbDienGiai"] = "Ứng dụng thử" });
                 Assert.Contains(">Ứng dụng thử<", html);
 
                 b.PostBack("", "", Anh(NutTrongHang(html, "grvMain", "lblGrvAppID", ma, "imbGrvEdit")));
-                html = b.Submit(P + "btnUpdate", new Dictionary<string, string> { [P + "txbDienGiai"] = "Ứng dụng đã sửa", [P + "txbAppFileName"] = "cu.txt" });
+                html = b.Submit(P + "btnUpdate", new Dictionary<string, string> { [P + "txbDienGiai"] = "Ứng dụng đã sửa", [P + "txbAppFileName"] = "cu'.txt" });
                 Assert.Contains(">Ứng dụng đã sửa<", html);
-                Assert.Contains(">cu.txt<", html);
+                Assert.Contains(">cu'.txt<", html);
+                string xoa = NutTrongHang(html, "grvMain", "lblGrvAppID", ma, "imbGrvDelete");
+                string onclick = WebUtility.HtmlDecode(Regex.Match(html, "name=\"" + Regex.Escape(xoa) + "\"[^>]*onclick=\"([^\"]*)\"").Groups[1].Value);
+                Assert.Equal("Bạn chắc chắn muốn xóa cu'.txt?", Regex.Unescape(Regex.Match(onclick, "confirm\\('((?:[^'\\\\]|\\\\.)*)'\\)").Groups[1].Value));
 
                 b.PostBack("", "", Anh(NutTrongHang(html, "grvMain", "lblGrvAppID", ma, "imbGrvUpload")));
                 Assert.Contains("Chọn file và tải lại!", b.Submit(P + "btnUpLoad"));
                 html = b.Submit(P + "btnUpLoad", null, P + "FileUploadMain", tenFile, Encoding.UTF8.GetBytes("nội dung"));
                 Assert.Contains(">" + tenFile + "<", html);
                 Assert.True(File.Exists(file));
+                Assert.DoesNotContain("nội dung", new TrinhDuyet().Get("/AppDownload/" + tenFile));
 
                 html = b.PostBack("", "", Anh(NutTrongHang(html, "grvMain", "lblGrvAppID", ma, "imbGrvDelete")));
                 Assert.Equal("", NutTrongHang(html, "grvMain", "lblGrvAppID", ma, "imbGrvDelete"));

@@ -104,7 +104,13 @@ namespace TestOnlineWebApp.NghiepVu
         }
         protected void btnInsert_Click(object sender, EventArgs e)
         {
-            int appID = Convert.ToInt16(txbAppID.Text);
+            int appID;
+            if (!int.TryParse(txbAppID.Text, out appID))
+            {
+                lblThongBao.Text = "Mã ứng dụng phải là số nguyên!";
+                return;
+            }
+            lblThongBao.Text = "";
             string dienGiai = txbDienGiai.Text;            
             if (_BUSDownload.fuDataInsert(appID, dienGiai) == "OK")
             {
@@ -114,7 +120,13 @@ namespace TestOnlineWebApp.NghiepVu
         }
         protected void btnUpdate_Click(object sender, EventArgs e)
         {
-            int appID = Convert.ToInt16(txbAppID.Text);
+            int appID;
+            if (!int.TryParse(txbAppID.Text, out appID))
+            {
+                lblThongBao.Text = "Mã ứng dụng phải là số nguyên!";
+                return;
+            }
+            lblThongBao.Text = "";
             string dienGiai = txbDienGiai.Text;
             string appFileName = txbAppFileName.Text;
             string kq = _BUSDownload.fuDataUpdate(appID, appFileName, dienGiai);
@@ -169,7 +181,7 @@ namespace TestOnlineWebApp.NghiepVu
         {
             if (e.Row.RowType == DataControlRowType.DataRow)
             {
-                string deleteFile = e.Row.Cells[1].Text;
+                string deleteFile = HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlDecode(e.Row.Cells[1].Text));
                 foreach (ImageButton imBtn in e.Row.Cells[5].Controls.OfType<ImageButton>())
                 {
                     if (imBtn.CommandName == "cmdNameDelete")

@@ -50,7 +50,7 @@ namespace TestOnlineWebApp.NghiepVu
                 lblGhiChu.Text = oBT.GhiChuLyThuyet;
                 
             }
-            catch { }
+            catch { throw; }
         }
         #endregion
 

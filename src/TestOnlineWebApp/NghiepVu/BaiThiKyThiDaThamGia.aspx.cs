@@ -33,9 +33,13 @@ namespace TestOnlineWebApp.NghiepVu
 
         protected void btnNamGiam_Click(object sender, EventArgs e)
         {
-            // int.Parse throws if the year box holds text that is not a whole number. Stepping
-            // down stops at 2020, so pressing again at 2020 reloads the same year.
-            int nam = int.Parse(txbNam.Text);
+            // A year box that is not a whole number counts as the current year. Stepping down
+            // stops at 2020, so pressing again at 2020 reloads the same year.
+            int nam;
+            if (!int.TryParse(txbNam.Text, out nam))
+            {
+                nam = DateTime.Now.Year;
+            }
             nam--;
             if (nam < 2020)
             {
@@ -48,7 +52,11 @@ namespace TestOnlineWebApp.NghiepVu
         protected void btnNamTang_Click(object sender, EventArgs e)
         {
             // Stepping up stops at 2100.
-            int nam = int.Parse(txbNam.Text);
+            int nam;
+            if (!int.TryParse(txbNam.Text, out nam))
+            {
+                nam = DateTime.Now.Year;
+            }
             nam++;
             if (nam > 2100)
             {
