@@ -18,7 +18,7 @@ namespace NBUS
         /// </summary>
         public void fuGrvLoadKyThiDaThamGia(GridView grv, Label lblHoTen, String MaDuThi,String Nam)
         {
-            DataSet ds1 = _DALBaiThiKetQua.dtKyThiDaHoanThanh(MaDuThi,Nam);
+            DataSet ds1 = _DALBaiThiKetQua.dsKyThiDaHoanThanh(MaDuThi,Nam);
             DataTable dt = ds1.Tables[0];
             _BUSCommon.fuGridViewLoad(grv, dt);
             DataTable dt1  = ds1.Tables[1];

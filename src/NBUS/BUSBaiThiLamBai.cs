@@ -69,7 +69,7 @@ namespace NBUS
         }
         public void fuGrvLoadDapAn(GridView grv, Label lblCauHoi, String MaDanhSachThi, String MaCauHoi)
         {
-            DataSet ds1 = _DALBaiThiLamBai.dSLamBaiDapAn(MaDanhSachThi, MaCauHoi);
+            DataSet ds1 = _DALBaiThiLamBai.dsLamBaiDapAn(MaDanhSachThi, MaCauHoi);
             // Cleared first so a question with no row does not keep the previous text.
             lblCauHoi.Text = "";
             if (ds1.Tables[0].Rows.Count > 0)

@@ -46,20 +46,20 @@ namespace NBUS
             string Kq = "00:00";
             if (stotal > 0)
             {
-                int scon = stotal % 60;
-                string sOne = scon.ToString();
-                if (scon < 10)
+                int soGiay = stotal % 60;
+                string sGiay = soGiay.ToString();
+                if (soGiay < 10)
                 {
-                    sOne = "0" + scon.ToString();
+                    sGiay = "0" + soGiay.ToString();
                 }
-                // Whole minutes, e.g. 125 seconds gives scon 5 and smot 2, so "02:05".
-                int smot = (stotal - scon) / 60;
-                string sInt = smot.ToString();
-                if (smot < 10)
+                // Whole minutes, e.g. 125 seconds gives soGiay 5 and soPhut 2, so "02:05".
+                int soPhut = (stotal - soGiay) / 60;
+                string sPhut = soPhut.ToString();
+                if (soPhut < 10)
                 {
-                    sInt = "0" + smot.ToString();
+                    sPhut = "0" + soPhut.ToString();
                 }
-                Kq = sInt + ":" + sOne;
+                Kq = sPhut + ":" + sGiay;
             }
             return Kq;
         }

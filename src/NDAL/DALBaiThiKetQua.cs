@@ -11,7 +11,7 @@ namespace NDAL
         /// <summary>
         /// Nam is passed as a string; a failed call throws.
         /// </summary>
-        public DataSet dtKyThiDaHoanThanh(string MaDuThi, string Nam)
+        public DataSet dsKyThiDaHoanThanh(string MaDuThi, string Nam)
         {
             String strSQL = "prcPMTSWeb_KyThiDaHoanThanh";
             string[] strPara = { "@MaDuThi", "@Nam" };

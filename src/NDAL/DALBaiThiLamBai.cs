@@ -27,7 +27,7 @@ namespace NDAL
             return _clsDataAccess.GetDataSet(strSQL, strPara, objValues, CommandType.StoredProcedure);
         }
 
-        public DataSet dSLamBaiDapAn(string MaDanhSachThi, string MaCauHoi)
+        public DataSet dsLamBaiDapAn(string MaDanhSachThi, string MaCauHoi)
         {
             String strSQL = "prcPMTSWeb_LamBai_DapAn";
             string[] strPara = { "@MaDanhSachThi", "@MaCauHoi" };

@@ -317,7 +317,7 @@ namespace NDAL
         /// </summary>
         public object GetScalar(string strSQL, CommandType cmdType)
         {
-            object rVal2 = null;
+            object rVal = null;
             SqlCommand dcmd;
             try
             {
@@ -328,12 +328,12 @@ namespace NDAL
                     dcmd.CommandType = cmdType;
                     dcmd.CommandTimeout = 1200; //Timeout 20 min
                     dcmd.Connection = Conn;
-                    rVal2 = dcmd.ExecuteScalar();
+                    rVal = dcmd.ExecuteScalar();
                 }
             }
             catch (System.Exception ex)
             {
-                rVal2 = ex.Message.ToString();
+                rVal = ex.Message.ToString();
             }
             finally
             {
@@ -343,11 +343,11 @@ namespace NDAL
                     Conn.Dispose();
                 }
             }
-            return rVal2;
+            return rVal;
         }
         public object GetScalar(string strSQL, string[] strPara, object[] objValues, CommandType cmdType)
         {
-            object rVal2 = null;
+            object rVal = null;
             SqlCommand dcmd;
             SqlParameter strParameter;
             try
@@ -364,12 +364,12 @@ namespace NDAL
                         strParameter = new SqlParameter(strPara[i], objValues[i] ?? DBNull.Value);
                         dcmd.Parameters.Add(strParameter);
                     }
-                    rVal2 = dcmd.ExecuteScalar();
+                    rVal = dcmd.ExecuteScalar();
                 }
             }
             catch (System.Exception ex)
             {
-                rVal2 = ex.Message.ToString();
+                rVal = ex.Message.ToString();
             }
             finally
             {
@@ -379,7 +379,7 @@ namespace NDAL
                     Conn.Dispose();
                 }
             }
-            return rVal2;
+            return rVal;
         }
         #endregion
         #region DataUpdate

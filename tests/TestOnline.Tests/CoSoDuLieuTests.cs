@@ -88,8 +88,8 @@ namespace TestOnline.Tests
             Assert.Equal(new object[] { cau[0]["DapAnDung"], "", 3, 1, 1, (decimal)truCauSai, (decimal)diem, "Thí sinh nộp bài" },
                 new object[] { cau[0]["DapAnThiSinh"], cau[2]["DapAnThiSinh"], Convert.ToInt32(kq["SoLuongCauHoi"]), Convert.ToInt32(kq["SoTraLoiDung"]),
                     Convert.ToInt32(kq["SoTraLoiSai"]), kq["DiemTruTraLoiSai"], kq["DiemLyThuyet"], kq["GhiChuLyThuyet"] });
-            Assert.Equal(1, daThi.dtKyThiDaHoanThanh(_id, DateTime.Now.Year.ToString()).Tables[0].Rows.Count);
-            Assert.Equal(0, daThi.dtKyThiDaHoanThanh(_id, (DateTime.Now.Year - 1).ToString()).Tables[0].Rows.Count);
+            Assert.Equal(1, daThi.dsKyThiDaHoanThanh(_id, DateTime.Now.Year.ToString()).Tables[0].Rows.Count);
+            Assert.Equal(0, daThi.dsKyThiDaHoanThanh(_id, (DateTime.Now.Year - 1).ToString()).Tables[0].Rows.Count);
         }
 
         [Fact]
