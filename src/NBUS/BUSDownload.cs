@@ -21,15 +21,15 @@ namespace NBUS
         /// </summary>
         public String fuDataInsert(int AppID, String DienGiai)
         {
-            return _DALDownload.fuDataUpdate("insert", AppID, "-", DienGiai);
+            return _DALDownload.fuDataUpdate(actionFlag.insert, AppID, "-", DienGiai);
         }
         public String fuDataUpdate(int AppID, String AppFileName, String DienGiai)
         {
-            return _DALDownload.fuDataUpdate("update", AppID, AppFileName, DienGiai);
+            return _DALDownload.fuDataUpdate(actionFlag.update, AppID, AppFileName, DienGiai);
         }        
         public String fuDataDelete(int AppID)
         {
-            return _DALDownload.fuDataUpdate("delete", AppID, "" , "");
+            return _DALDownload.fuDataUpdate(actionFlag.delete, AppID, "" , "");
         }
     }
 }
