@@ -26,8 +26,7 @@ namespace NBUS
 
         public String fuTaoBaiThi(String MaKyThi, String MaPhongThi, String MaChucDanh, String MaNhanVien)
         {                    
-            String Kq = _DALBaiThiLogin.fuDataExec_BaiThiLuuTru(MaKyThi, MaPhongThi, MaChucDanh, MaNhanVien);
-            return Kq;            
+            return _DALBaiThiLogin.fuDataExec_BaiThiLuuTru(MaKyThi, MaPhongThi, MaChucDanh, MaNhanVien);
         }
         /// <summary>
         /// Table 0 holds at most one candidate row and table 1 is the grid source. The staff code

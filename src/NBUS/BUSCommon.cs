@@ -104,7 +104,6 @@ namespace NBUS
                     ddl.Items.Add(lstObject[i].ToString());
                 }
             }
-            return;
         }
         public void fuDdlLoadData(DropDownList ddl, List<string> lstText)
         {
@@ -116,7 +115,6 @@ namespace NBUS
                     ddl.Items.Add(lstText[i]);
                 }
             }
-            return;
         }
         /// <summary>
         /// Binds by column name; existing items are replaced by DataBind unless the control appends
@@ -207,7 +205,7 @@ namespace NBUS
             {                
                 // The decimal division keeps the fraction so Ceiling rounds a partial last page
                 // up. Example: 21 / 10 = 2.1 gives 3 pages.
-                double rc = (double)((decimal)recordCount / (decimal)PageSize);
+                double rc = (double)((decimal)recordCount / PageSize);
                 int dividedValue = (int)Math.Ceiling(rc);
                 
                 //Create a List of Pagers.
@@ -297,13 +295,11 @@ namespace NBUS
         /// </summary>
         public String fuGetGridViewRowItemLabel(int i,GridView grv,string itemName)
         {
-            String Kq = ((Label)grv.Rows[i].FindControl(itemName)).Text;
-            return Kq;            
+            return ((Label)grv.Rows[i].FindControl(itemName)).Text;
         }
         public bool fuGetGridViewRowItemCheckBox(int i,GridView grv, string itemName)
         {
-            bool Kq = ((CheckBox)grv.Rows[i].FindControl(itemName)).Checked;
-            return Kq;
+            return ((CheckBox)grv.Rows[i].FindControl(itemName)).Checked;
         }
         /// <summary>
         /// Collects the label text of every row whose checkbox state equals bChecked, in row order.
@@ -352,8 +348,7 @@ namespace NBUS
         }
         public String fuGetGridViewRowItemTextBox(int i, GridView grv, string itemName)
         {
-            String Kq = ((TextBox)grv.Rows[i].FindControl(itemName)).Text;
-            return Kq;
+            return ((TextBox)grv.Rows[i].FindControl(itemName)).Text;
         }
         /// <summary>
         /// Gets the index of the grid view column by name.
@@ -406,7 +401,7 @@ namespace NBUS
         /// </summary>
         public void fuPopulatePager(Repeater rptPager, int recordCount, int currentPage, int PageSize)
         {
-            double rc = (double)((decimal)recordCount / (decimal)PageSize);
+            double rc = (double)((decimal)recordCount / PageSize);
             int dividedValue = (int)Math.Ceiling(rc);
             //Create a List of Pagers.
             List<ListItem> pages = new List<ListItem>();

@@ -182,7 +182,7 @@ namespace NDAL
             }
             catch (System.Exception ex)
             {
-                sRes = ex.Message.ToString();
+                sRes = ex.Message;
             }
             finally
             {
@@ -214,7 +214,7 @@ namespace NDAL
             }
             catch (System.Exception ex)
             {
-                sRes = ex.Message.ToString();
+                sRes = ex.Message;
             }
             finally
             {
@@ -297,7 +297,7 @@ namespace NDAL
             }
             catch (System.Exception ex)
             {
-                dsRes = ex.Message.ToString();
+                dsRes = ex.Message;
             }
             finally
             {
@@ -333,7 +333,7 @@ namespace NDAL
             }
             catch (System.Exception ex)
             {
-                rVal = ex.Message.ToString();
+                rVal = ex.Message;
             }
             finally
             {
@@ -369,7 +369,7 @@ namespace NDAL
             }
             catch (System.Exception ex)
             {
-                rVal = ex.Message.ToString();
+                rVal = ex.Message;
             }
             finally
             {
@@ -406,7 +406,7 @@ namespace NDAL
             }
             catch (System.Exception ex)
             {
-                sRes = ex.Message.ToString();
+                sRes = ex.Message;
             }
             finally
             {
@@ -442,7 +442,7 @@ namespace NDAL
             }
             catch (System.Exception ex)
             {
-                sRes = ex.Message.ToString();
+                sRes = ex.Message;
             }
             finally
             {

@@ -86,7 +86,7 @@ namespace TestOnlineWebApp.NghiepVu
                 catch (Exception ex)
                 {
                     lblThongBao.Visible = true;
-                    lblThongBao.Text = "Không tải được file lên Host" + ex.Message.ToString();
+                    lblThongBao.Text = "Không tải được file lên Host" + ex.Message;
                 }
             }
             else

@@ -167,7 +167,7 @@ namespace TestOnlineWebApp.NghiepVu
                         DateTime thoiGianKetThuc = _BUSCommon.fuStringToDateTime(EVTAFEN.AppSession.ThoiGianBatDau);
                         // End time is start plus the limit in minutes. For example, a start of
                         // 08:00:00 with a 45-minute limit gives 08:45:00.
-                        thoiGianKetThuc = thoiGianKetThuc.AddMinutes((double)EVTAFEN.AppSession.ThoiGianLamBaiQuyDinh);
+                        thoiGianKetThuc = thoiGianKetThuc.AddMinutes(EVTAFEN.AppSession.ThoiGianLamBaiQuyDinh);
                         lblThoiGianKetThuc.Text = thoiGianKetThuc.ToString("dd/MM/yyyy HH:mm:ss");
                         lblThoiGianLamBaiQuyDinh.Text = EVTAFEN.AppSession.ThoiGianLamBaiQuyDinh.ToString() + ":00";
                         DateTime thoiGianBatDau = _BUSCommon.fuStringToDateTime(EVTAFEN.AppSession.ThoiGianBatDau);
