@@ -96,7 +96,7 @@ namespace TestOnlineWebApp.NghiepVu
                 // fuLockChucDanhPhongThi selects values, because selecting needs the items to
                 // exist.
                 _BUSBaiThiLogin.fuDdlLoadChucDanhDuThi(ddlChucDanhDuThi, ddlPhongThi, maKyThi);
-                EVTAFEN.AppSession.MaKyThi = _BUSCommon.fuGetGridViewRowItemLabel(rowIndex, grid, "lblGrvMaKyThi");
+                EVTAFEN.AppSession.MaKyThi = maKyThi;
                 EVTAFEN.AppSession.MaDanhSachThi = _BUSCommon.fuGetGridViewRowItemLabel(rowIndex, grid, "lblGrvMaDanhSachThi");
                 oBT.MaLoaiKyThi = _BUSCommon.fuGetGridViewRowItemLabel(rowIndex, grid, "lblGrvMaLoaiKyThi");
                 oBT.MaPhongThi = _BUSCommon.fuGetGridViewRowItemLabel(rowIndex, grid, "lblGrvMaPhongThi");
